@@ -8,6 +8,8 @@ internal static class ApplicationConfiguration
         // classic look.
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
+#if NETCOREAPP
         Application.SetHighDpiMode(HighDpiMode.SystemAware);
+#endif
     }
 }

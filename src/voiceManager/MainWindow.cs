@@ -54,7 +54,7 @@ namespace voiceManager
                 // that has no entry.
                 if (lang.Value == null)
                 {
-                    displayName = LocaleMapper.additionalLocales.GetValueOrDefault(lang.Key);
+                    LocaleMapper.additionalLocales.TryGetValue(lang.Key, out displayName);
                 }
                 else
                 {
@@ -90,7 +90,7 @@ namespace voiceManager
             var client = new HttpClient();
             try
             {
-                client.BaseAddress = new Uri("https://files.vendor.example/ve-voices/");
+                client.BaseAddress = new Uri(Environment.GetEnvironmentVariable("RUNATTS_VOICES_URL") ?? "https://files.vendor.example/ve-voices/");
                 HttpResponseMessage response = await client.GetAsync("voices.json");
                 if (response.IsSuccessStatusCode)
                 {
@@ -249,7 +249,7 @@ namespace voiceManager
                 {
                     // Package folders are named "{Name}_{VoiceType}" as in installVoice. A folder
                     // that does not split into exactly two parts on "_" is ignored.
-                    var packageNameComponents = Path.GetFileName(package)?.Split("_");
+                    var packageNameComponents = Path.GetFileName(package)?.Split('_');
                     if (packageNameComponents is not null && packageNameComponents.Length == 2)
                     {
                         var voiceName = packageNameComponents[0];

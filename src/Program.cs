@@ -1,0 +1,16 @@
+using System;
+using System.Windows.Forms;
+using voiceManager;
+
+internal static class Program
+{
+    /// <summary>
+    ///  The main entry point for the application.
+    /// </summary>
+    [STAThread]
+    static void Main()
+    {
+        ApplicationConfiguration.Initialize();
+        Application.Run(new MainWindow());
+    }
+}
