@@ -1,5 +1,6 @@
 using System.Net;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using voiceManager;
 using voiceManager.Models;
 using Xunit;
@@ -38,7 +39,7 @@ public class MainWindowTests : IDisposable
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
             {
-                shown.Add(form.Text);
+                shown.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form));
                 form.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
             }
         };
@@ -70,6 +71,34 @@ public class MainWindowTests : IDisposable
         File.WriteAllText(Path.Combine(installDir, folder, "voice.dat"), folder);
     }
 
+    [DllImport("libc")]
+    static extern int dup(int fd);
+
+    [DllImport("libc")]
+    static extern int dup2(int fd, int fd2);
+
+    // Gives what the process prints on stderr, where the user32 stand-in reports PostMessage,
+    // until that holds the text expected.
+    string StderrUntil(string expected, Action action)
+    {
+        var path = Path.GetTempFileName();
+        using (var file = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+        {
+            var saved = dup(2);
+            dup2((int)file.SafeFileHandle.DangerousGetHandle(), 2);
+            try
+            {
+                action();
+                PumpUntil(() => File.ReadAllText(path).Contains(expected));
+            }
+            finally
+            {
+                dup2(saved, 2);
+            }
+        }
+        return File.ReadAllText(path);
+    }
+
     void PumpUntil(Func<bool> done)
     {
         var until = DateTime.Now.AddSeconds(15);
@@ -89,6 +118,29 @@ public class MainWindowTests : IDisposable
         window.Show();
         PumpUntil(() => Get<bool>(window, "voicesLoaded"));
         return window;
+    }
+
+    ListViewItem Item(string name)
+    {
+        return Get<ListView>(window, "voicesLv").Items.Cast<ListViewItem>().Single(item => item.Text == name);
+    }
+
+    string Status(string name)
+    {
+        return Item(name).SubItems[4].Text;
+    }
+
+    void Click(string button)
+    {
+        Get<Button>(window, button).PerformClick();
+    }
+
+    void InstallFromLocal(string zip)
+    {
+        // The file dialog cannot be driven here: its file goes to the handler's next step.
+        var task = (Task)typeof(MainWindow).GetMethod("validateVoiceArchive", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { zip });
+        PumpUntil(() => task.IsCompleted);
+        task.GetAwaiter().GetResult();
     }
 
     List<string> Rows()
@@ -122,5 +174,103 @@ public class MainWindowTests : IDisposable
             $"Isla|English (Scotland)|Compact|{size["Isla"]}|Available for download",
             $"Ada|English (United States)|Compact|{size["Ada"]}|Available for download",
         }, Rows());
+    }
+
+    [Fact]
+    public void FilterByLanguageThenQuality()
+    {
+        Open();
+        var languages = Get<ComboBox>(window, "languagesCb");
+        var qualities = Get<ComboBox>(window, "qualityCb");
+        Assert.Equal(new[] { "All", "English (United States)", "English (Scotland)" }, languages.Items.Cast<Language>().Select(l => l.displayName));
+        Assert.Equal(new[] { "All", "Compact", "Premium" }, qualities.Items.Cast<string>());
+        languages.SelectedIndex = 1;
+        PumpUntil(() => Rows().Count == 2);
+        Assert.Equal(new[] { "Ada", "Ben" }, Rows().Select(r => r.Split('|')[0]));
+        qualities.SelectedIndex = 2;
+        PumpUntil(() => Rows().Count == 1);
+        Assert.StartsWith("Ben|", Rows()[0]);
+    }
+
+    [Fact]
+    public void CheckingQueuesInstallOrRemovalAndSurvivesFilterChange()
+    {
+        Install("Ben_premium");
+        Open();
+        Item("Ada").Checked = true;
+        Item("Isla").Checked = true;
+        Item("Ben").Checked = true;
+        Assert.Equal("&Install 2 voices", Get<Button>(window, "installBtn").Text);
+        Assert.Equal("&Remove 1 voice", Get<Button>(window, "removeBtn").Text);
+        Assert.True(Get<Button>(window, "removeBtn").Enabled);
+        Item("Isla").Checked = false;
+        Assert.Equal("&Install 1 voice", Get<Button>(window, "installBtn").Text);
+        Assert.True(Get<Button>(window, "installBtn").Enabled);
+        Get<ComboBox>(window, "languagesCb").SelectedIndex = 1;
+        PumpUntil(() => Rows().Count == 2);
+        Assert.True(Item("Ada").Checked && Item("Ben").Checked);
+    }
+
+    [Fact]
+    public void InstallDownloadsChecksExtractsBroadcastsAndRelists()
+    {
+        Open();
+        Item("Ada").Checked = true;
+        var broadcast = $"PostMessage hwnd=0xffff msg=0x{Get<uint>(window, "msgId"):x} wParam=0 lParam=0";
+        var stderr = StderrUntil(broadcast, () =>
+        {
+            Click("installBtn");
+            PumpUntil(() => Status("Ada") == "installed");
+        });
+        Assert.Contains(broadcast, stderr);
+        Assert.InRange(Get<uint>(window, "msgId"), 0xC000u, 0xFFFFu);
+        Assert.True(File.Exists(Path.Combine(installDir, "Ada_compact", "Ada.dat")));
+        Assert.Empty(shown);
+    }
+
+    [Fact]
+    public void InstallRefusesPackageWhoseHashDiffers()
+    {
+        Open();
+        ((Voice)Item("Ben").Tag).PackageHash = "0000";
+        Item("Ben").Checked = true;
+        Click("installBtn");
+        PumpUntil(() => shown.Count == 1);
+        Assert.Equal("Error: Integrity check failled. Voice could not be installed", shown[0]);
+        Assert.False(Directory.Exists(Path.Combine(installDir, "Ben_premium")));
+    }
+
+    [Fact]
+    public void CancelStopsDownloadAndKeepsVoiceQueued()
+    {
+        Open();
+        Item("Ada").Checked = true;
+        // The click on Cancel waits in the queue, as a user's does, while the download runs.
+        window.BeginInvoke(new Action(Get<Button>(Get<DownloadProgress>(window, "dp"), "cancelBtn").PerformClick));
+        Click("installBtn");
+        PumpUntil(() => shown.Count == 1);
+        Assert.Equal("Canceled: Download canceled!", shown[0]);
+        Assert.False(Directory.Exists(Path.Combine(installDir, "Ada_compact")));
+        Assert.Equal("Available for download", Status("Ada"));
+        Assert.Equal("&Install 1 voice", Get<Button>(window, "installBtn").Text);
+        Assert.True(Get<Button>(window, "installBtn").Enabled);
+    }
+
+    [Fact]
+    public void InstallFromLocalFileChecksHashAgainstCatalogue()
+    {
+        Open();
+        var zip = Path.Combine(Path.GetTempPath(), "Isla_compact.zip");
+        new WebClient().DownloadFile(Prefix + "Isla_compact.zip", zip);
+        answers.Enqueue(DialogResult.Yes);
+        InstallFromLocal(zip);
+        Assert.Equal("Install voice: Do you want to install voice Isla_Compact?", shown[0]);
+        Assert.True(File.Exists(Path.Combine(installDir, "Isla_compact", "Isla.dat")));
+        PumpUntil(() => Status("Isla") == "installed");
+
+        File.AppendAllText(zip, "changed");
+        InstallFromLocal(zip);
+        Assert.Equal("Error: Integrity check Failed! This archive cannot be installed.", shown[1]);
+        File.Delete(zip);
     }
 }

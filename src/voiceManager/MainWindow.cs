@@ -317,6 +317,7 @@ namespace voiceManager
                         await installVoice(voice, archive);
                         await OnInstallationComplete(voice);
                     }
+                    await refreshVoicesList();
                 }
             }
             else
