@@ -273,4 +273,66 @@ public class MainWindowTests : IDisposable
         Assert.Equal("Error: Integrity check Failed! This archive cannot be installed.", shown[1]);
         File.Delete(zip);
     }
+
+    [Fact]
+    public void RemoveSelectedDeletesCheckedInstalledVoices()
+    {
+        Install("Ada_compact");
+        Install("Ben_premium");
+        Open();
+        Item("Ada").Checked = true;
+        answers.Enqueue(DialogResult.Yes);
+        Click("removeBtn");
+        PumpUntil(() => shown.Count == 2);
+        Assert.Equal("Confirmation: Do you want to proceed with this action? 1 voice will be removed from your computer.", shown[0]);
+        Assert.False(Directory.Exists(Path.Combine(installDir, "Ada_compact")));
+        Assert.True(Directory.Exists(Path.Combine(installDir, "Ben_premium")));
+        PumpUntil(() => Status("Ada") == "Available for download");
+    }
+
+    [Fact]
+    public void RemoveAllDeletesEveryInstalledVoiceAndEmptiesRemovalQueue()
+    {
+        Install("Ada_compact");
+        Install("Isla_compact");
+        Open();
+        Item("Ada").Checked = true;
+        answers.Enqueue(DialogResult.Yes);
+        Click("removeAllBtn");
+        PumpUntil(() => shown.Count == 2);
+        Assert.Equal("Confirmation: Do you want to proceed with this action? 2 voices will be removed from your computer.", shown[0]);
+        Assert.Empty(Directory.GetDirectories(installDir));
+        PumpUntil(() => Status("Ada") == "Available for download");
+        Assert.False(Item("Ada").Checked);
+        Assert.False(Get<Button>(window, "removeBtn").Enabled);
+    }
+
+    [Theory]
+    [InlineData("http://127.0.0.1:1/")]
+    [InlineData(Prefix + "missing/")]
+    public void UnreachableOrFailingServerListsInstalledVoicesFromCache(string url)
+    {
+        Open();
+        window.Dispose();
+        Install("Ben_premium");
+        Open(url);
+        Assert.Equal("Warning: Could not fetch voice list from network. Only offline installations will be available", Assert.Single(shown));
+        Assert.Equal("Ben", Assert.Single(Rows()).Split('|')[0]);
+    }
+
+    [Fact]
+    public void CloseAsksOnlyWhileDownloadingQueuedVoices()
+    {
+        Open();
+        Item("Ada").Checked = true;
+        answers.Enqueue(DialogResult.No);
+        window.BeginInvoke(new Action(() => Click("closeBtn")));
+        Click("installBtn");
+        PumpUntil(() => Status("Ada") == "installed");
+        Assert.Equal("Downloads in progress: Do you really want to quit this app?", Assert.Single(shown));
+        Assert.True(window.Visible);
+        Click("closeBtn");
+        PumpUntil(() => !window.Visible);
+        Assert.Single(shown);
+    }
 }

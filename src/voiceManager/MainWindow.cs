@@ -113,9 +113,8 @@ namespace voiceManager
             {
                 client?.Dispose();
             }
-            // A non-success status gives null, not an exception. MainWindow_Load switches to
-            // offline mode only on HttpRequestException.
-            return null;
+            // A non-success status takes the offline path in MainWindow_Load, as an unreachable server does.
+            throw new HttpRequestException();
         }
         private List<Voice> LoadJsonFromFile(string filePath)
         {
@@ -490,6 +489,7 @@ namespace voiceManager
                     Directory.Delete($"{installationDirectory}\\{voice.Name}_{voice.VoiceType}", true);
                     voice.Installed = false;
                     installedVoices.Remove(voice);
+                    pendingRemove.Remove(voice);
                 }
                 if (installedVoices.Count == 0)
                 {
