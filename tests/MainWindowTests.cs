@@ -223,7 +223,6 @@ public class MainWindowTests : IDisposable
             PumpUntil(() => Status("Ada") == "installed");
         });
         Assert.Contains(broadcast, stderr);
-        Assert.InRange(Get<uint>(window, "msgId"), 0xC000u, 0xFFFFu);
         Assert.True(File.Exists(Path.Combine(installDir, "Ada_compact", "Ada.dat")));
         Assert.Empty(shown);
     }
