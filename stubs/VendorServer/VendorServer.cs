@@ -61,8 +61,9 @@ public static class VendorServer
                 var name = context.Request.Url.AbsolutePath.Substring(new Uri(prefix).AbsolutePath.Length);
                 var body = name == "voices.json" ? json : packages.TryGetValue(name, out var zip) ? zip : null;
                 context.Response.StatusCode = body is null ? 404 : 200;
-                context.Response.ContentLength64 = body?.Length ?? 0;
-                context.Response.OutputStream.Write(body ?? new byte[0], 0, body?.Length ?? 0);
+                body ??= new byte[0];
+                context.Response.ContentLength64 = body.Length;
+                context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
             }
         }) { IsBackground = true }.Start();
