@@ -309,7 +309,7 @@ public class MainWindowTests : IDisposable
     [Theory]
     [InlineData("http://127.0.0.1:1/")]
     [InlineData(Prefix + "missing/")]
-    public void UnreachableOrFailingServerListsInstalledVoicesFromCache(string url)
+    public void UnreachableOrFailingServerListsInstalledVoicesFromCacheIfAny(string url)
     {
         Open();
         window.Dispose();
@@ -317,6 +317,10 @@ public class MainWindowTests : IDisposable
         Open(url);
         Assert.Equal("Warning: Could not fetch voice list from network. Only offline installations will be available", Assert.Single(shown));
         Assert.Equal("Ben", Assert.Single(Rows()).Split('|')[0]);
+        window.Dispose();
+        File.Delete(Path.Combine(Constants.GetExecutableDirectory(), "voices.json"));
+        Open(url);
+        Assert.Empty(Rows());
     }
 
     [Fact]

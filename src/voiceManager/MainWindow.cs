@@ -236,8 +236,9 @@ namespace voiceManager
             {
                 offlineUsage = true;
                 MessageBox.Show(Translator._("Could not fetch voice list from network. Only offline installations will be available"), Translator._("Warning"));
-                // Offline mode reads the voices.json cached next to the executable.
-                voices = LoadJsonFromFile(jsonPath);
+                // Offline mode reads the voices.json cached next to the executable, and lists
+                // nothing before a first fetch has cached it.
+                voices = File.Exists(jsonPath) ? LoadJsonFromFile(jsonPath) : new List<Voice>();
             }
             if (Directory.Exists(installationDirectory))
             {
