@@ -68,7 +68,7 @@ public class MainWindowTests : IDisposable
     static void Install(string folder)
     {
         Directory.CreateDirectory(Path.Combine(installDir, folder));
-        File.WriteAllText(Path.Combine(installDir, folder, "voice.dat"), folder);
+        File.WriteAllText(Path.Combine(installDir, folder, folder.Split('_')[0] + ".dat"), folder);
     }
 
     [DllImport("libc")]
@@ -261,15 +261,22 @@ public class MainWindowTests : IDisposable
         Open();
         var zip = Path.Combine(Path.GetTempPath(), "Isla_compact.zip");
         new WebClient().DownloadFile(Prefix + "Isla_compact.zip", zip);
+        Install("Isla_compact");
         answers.Enqueue(DialogResult.Yes);
         InstallFromLocal(zip);
-        Assert.Equal("Install voice: Do you want to install voice Isla_Compact?", shown[0]);
+        Assert.StartsWith("Error: Voice cannot be installed", shown[1]);
+        Assert.Equal("Available for download", Status("Isla"));
+
+        Directory.Delete(Path.Combine(installDir, "Isla_compact"), true);
+        answers.Enqueue(DialogResult.Yes);
+        InstallFromLocal(zip);
+        Assert.Equal("Install voice: Do you want to install voice Isla_Compact?", shown[2]);
         Assert.True(File.Exists(Path.Combine(installDir, "Isla_compact", "Isla.dat")));
         PumpUntil(() => Status("Isla") == "installed");
 
         File.AppendAllText(zip, "changed");
         InstallFromLocal(zip);
-        Assert.Equal("Error: Integrity check Failed! This archive cannot be installed.", shown[1]);
+        Assert.Equal("Error: Integrity check Failed! This archive cannot be installed.", shown[3]);
         File.Delete(zip);
     }
 

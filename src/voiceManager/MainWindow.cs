@@ -314,8 +314,10 @@ namespace voiceManager
                 {
                     using (var archive = ZipFile.OpenRead(zipFile))
                     {
-                        await installVoice(voice, archive);
-                        await OnInstallationComplete(voice);
+                        if (await installVoice(voice, archive))
+                        {
+                            await OnInstallationComplete(voice);
+                        }
                     }
                     await refreshVoicesList();
                 }
@@ -338,7 +340,7 @@ namespace voiceManager
             }
         }
 
-        private async Task installVoice(Voice voice, ZipArchive archive)
+        private async Task<bool> installVoice(Voice voice, ZipArchive archive)
         {
             // This folder name must match the parsing in MainWindow_Load and the paths deleted by
             // the remove buttons.
@@ -350,6 +352,7 @@ namespace voiceManager
             catch (Exception)
             {
                 MessageBox.Show(Translator._("Destination directory cannot be created"), Translator._("Error"));
+                return false;
             }
             try
             {
@@ -364,8 +367,9 @@ namespace voiceManager
             catch (IOException ex)
             {
                 MessageBox.Show(Translator._("Voice cannot be installed {0}", ex.Message), Translator._("Error"));
+                return false;
             }
-
+            return true;
         }
         private async Task OnInstallationComplete(Voice voice)
         {
@@ -446,10 +450,12 @@ namespace voiceManager
                 {
                     using (var archive = new ZipArchive(memoryStream, ZipArchiveMode.Read))
                     {
-                        await installVoice(voice, archive);
-                        pendingInstall.Remove(voice);
-                        pendingRemove.Add(voice);
-                        await OnInstallationComplete(voice);
+                        if (await installVoice(voice, archive))
+                        {
+                            pendingInstall.Remove(voice);
+                            pendingRemove.Add(voice);
+                            await OnInstallationComplete(voice);
+                        }
 
                     }
                 }
