@@ -228,15 +228,21 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
-    public void InstallRefusesPackageWhoseHashDiffers()
+    public void InstallReportsBadHashOrFailedDownloadAndGoesOn()
     {
         Open();
         ((Voice)Item("Ben").Tag).PackageHash = "0000";
+        ((Voice)Item("Isla").Tag).DownloadUrl = Prefix + "missing.zip";
         Item("Ben").Checked = true;
+        Item("Isla").Checked = true;
+        Item("Ada").Checked = true;
         Click("installBtn");
-        PumpUntil(() => shown.Count == 1);
+        PumpUntil(() => Status("Ada") == "installed" && Get<Button>(window, "installBtn").Enabled);
         Assert.Equal("Error: Integrity check failled. Voice could not be installed", shown[0]);
+        Assert.StartsWith("Error: Voice cannot be downloaded", shown[1]);
         Assert.False(Directory.Exists(Path.Combine(installDir, "Ben_premium")));
+        Assert.False(Get<DownloadProgress>(window, "dp").Visible);
+        Assert.Equal("&Install 2 voices", Get<Button>(window, "installBtn").Text);
     }
 
     [Fact]

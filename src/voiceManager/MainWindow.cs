@@ -408,6 +408,11 @@ namespace voiceManager
                     this.UpdateControlls();
                     return;
                 }
+                catch (Exception ex) when (ex is HttpRequestException || ex is IOException)
+                {
+                    // The voice stays queued, and the next one is downloaded.
+                    MessageBox.Show(Translator._("Voice cannot be downloaded {0}", ex.Message), Translator._("Error"));
+                }
             }
             dp.Hide();
             await refreshVoicesList();
