@@ -253,12 +253,11 @@ public class MainWindowTests : IDisposable
         // The click on Cancel waits in the queue, as a user's does, while the download runs.
         window.BeginInvoke(new Action(Get<Button>(Get<DownloadProgress>(window, "dp"), "cancelBtn").PerformClick));
         Click("installBtn");
-        PumpUntil(() => shown.Count == 1);
+        PumpUntil(() => shown.Count == 1 && Get<Button>(window, "installBtn").Enabled);
         Assert.Equal("Canceled: Download canceled!", shown[0]);
         Assert.False(Directory.Exists(Path.Combine(installDir, "Ada_compact")));
         Assert.Equal("Available for download", Status("Ada"));
         Assert.Equal("&Install 1 voice", Get<Button>(window, "installBtn").Text);
-        Assert.True(Get<Button>(window, "installBtn").Enabled);
     }
 
     [Fact]

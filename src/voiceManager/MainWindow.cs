@@ -404,6 +404,7 @@ namespace voiceManager
                 catch (OperationCanceledException)
                 {
                     MessageBox.Show(Translator._("Download canceled!"), Translator._("Canceled"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    await refreshVoicesList();
                     downloading = false;
                     this.UpdateControlls();
                     return;
@@ -483,7 +484,7 @@ namespace voiceManager
             }
             installBtn.Enabled = pendingInstall.Count > 0;
             removeBtn.Enabled = pendingRemove.Count > 0;
-            removeAllBtn.Enabled = pendingRemove.Count > 0;
+            removeAllBtn.Enabled = installedVoices.Count > 0;
             // _n picks the plural form by count, e.g. 1 gives "&Install 1 voice" and 3 gives
             // "&Install 3 voices".
             installBtn.Text = Translator._n("&Install {0} voice", "&Install {0} voices", pendingInstall.Count, pendingInstall.Count);
