@@ -21,7 +21,7 @@ namespace voiceManager
         private List<Voice> pendingInstall;
         private List<Voice> pendingRemove;
         private List<Language> languages;
-        private readonly string installationDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "runaTts", "Voices", "Cerence");
+        private readonly string installationDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Constants.APP_SHORT_NAME, "Voices", "Cerence");
         public MainWindow()
         {
             languages = new List<Language>();
@@ -39,7 +39,7 @@ namespace voiceManager
 
             // RegisterWindowMessage returns the same id for the same string in every process, so
             // other programs registering this name receive the broadcast.
-            msgId = NativeMethods.RegisterWindowMessage("RUNATTS_VOICES_UPDATED");
+            msgId = NativeMethods.RegisterWindowMessage(Constants.VOICES_UPDATED_MSG_ID);
         }
 
         private void InitializeLanguageList()
