@@ -46,9 +46,6 @@ namespace voiceManager
             this.removeBtn = new System.Windows.Forms.Button();
             this.removeAllBtn = new System.Windows.Forms.Button();
             this.closeBtn = new System.Windows.Forms.Button();
-            this.voiceNameColumn = new System.Windows.Forms.ColumnHeader();
-            this.languageColumn = new System.Windows.Forms.ColumnHeader();
-            this.statusColumn = new System.Windows.Forms.ColumnHeader();
 
             this.mainPanel.SuspendLayout();
             this.SuspendLayout();
@@ -121,8 +118,6 @@ namespace voiceManager
             this.qualityCb.SelectedIndexChanged += this.onFilterSelectionChanged;
 
             this.voicesLb.Name = "voicesLb";
-            this.voicesLb.Dock = DockStyle.Fill;
-            this.voicesLb.TabIndex = 1;
             this.voicesLb.Dock = DockStyle.Left;
             this.voicesLb.TabIndex = 1;
             this.voicesLb.Font = new Font("Calibri", 12, FontStyle.Bold);
@@ -238,9 +233,6 @@ namespace voiceManager
         private System.Windows.Forms.Button removeBtn;
         private System.Windows.Forms.Button removeAllBtn;
         private System.Windows.Forms.Button closeBtn;
-        private System.Windows.Forms.ColumnHeader voiceNameColumn;
-        private System.Windows.Forms.ColumnHeader languageColumn;
-        private System.Windows.Forms.ColumnHeader statusColumn;
         private System.Windows.Forms.ColumnHeader voiceCol;
         private System.Windows.Forms.ColumnHeader languageCol;
         private System.Windows.Forms.ColumnHeader qualityCol;
