@@ -406,7 +406,7 @@ namespace voiceManager
                     MessageBox.Show(Translator._("Download canceled!"), Translator._("Canceled"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     await refreshVoicesList();
                     downloading = false;
-                    this.UpdateControlls();
+                    this.UpdateControls();
                     return;
                 }
                 catch (Exception ex) when (ex is HttpRequestException || ex is IOException)
@@ -418,7 +418,7 @@ namespace voiceManager
             dp.Hide();
             await refreshVoicesList();
             downloading = false;
-            this.UpdateControlls();
+            this.UpdateControls();
         }
 
         private void cancelDownloads(object sender, EventArgs e)
@@ -472,7 +472,7 @@ namespace voiceManager
             }
         }
 
-        private void UpdateControlls()
+        private void UpdateControls()
         {
             Form activeForm = Form.ActiveForm;
 
@@ -506,7 +506,7 @@ namespace voiceManager
                 }
                 if (installedVoices.Count == 0)
                 {
-                    UpdateControlls();
+                    UpdateControls();
                 }
                 await refreshVoicesList();
 
@@ -530,7 +530,7 @@ namespace voiceManager
                     pendingList.Remove(voice);
                 }
 
-                UpdateControlls();
+                UpdateControls();
             }
         }
 
@@ -549,7 +549,7 @@ namespace voiceManager
                 }
                 if (pendingRemove.Count == 0)
                 {
-                    UpdateControlls();
+                    UpdateControls();
                 }
                 await refreshVoicesList();
 
@@ -569,7 +569,7 @@ namespace voiceManager
                 var pendingOperation = voice.Installed ? pendingRemove : pendingInstall;
                 pendingOperation.Add(voice);
 
-                UpdateControlls();
+                UpdateControls();
             }
         }
 
