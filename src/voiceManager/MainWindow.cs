@@ -474,10 +474,8 @@ namespace voiceManager
 
         private void UpdateControls()
         {
-            Form activeForm = Form.ActiveForm;
-
             // Check if there is an active form and if it's the MainWindow instance
-            if (activeForm is not null && activeForm is MainWindow mainWindow)
+            if (Form.ActiveForm is MainWindow)
             {
                 // Set focus to the voicesLv control
                 voicesLv.Focus();
