@@ -97,7 +97,7 @@ namespace voiceManager
             // Slovakian languages
             { "SKS", "sk" },    // Slovakian.
             // Slovenian languages
-            { "SLS", "sL" },  // Slovenian.
+            { "SLS", "sl" },  // Slovenian.
             // Spanish languages
             { "SPA", "es-AR" }, // Spanish (Argentina).
             { "SPC", "es-CO" }, // Spanish (Colombia).
